@@ -96,7 +96,7 @@ public class Offline : MonoBehaviour
             gps.LoadGPS();
 
             currentDate = System.DateTime.Now;
-            long temp = Convert.ToInt64(PlayerPrefs.GetString("sysString"));
+            long temp = Convert.ToInt64(PlayerPrefs.GetString("sysString", currentDate.ToBinary().ToString()));
 
             DateTime oldDate = DateTime.FromBinary(temp);
             Debug.Log("Old Date: " + oldDate);

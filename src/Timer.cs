@@ -19,7 +19,7 @@ public class Timer : MonoBehaviour
 
     void Start()
     {
-        lastButtonClick = ulong.Parse(PlayerPrefs.GetString("LastButtonClick"));
+        lastButtonClick = ulong.Parse(PlayerPrefs.GetString("LastButtonClick", "0"));
 
         if (!isButtonReady())
         {
