@@ -107,7 +107,7 @@ public class ItemManager : MonoBehaviour
     public string itemName;
 
     /// <summary>
-    /// Starting price of each building, copied from the inspector value of cost in Start.
+    /// Starting price of each building, copied from the inspector value of cost in Awake.
     /// </summary>
     public float baseCost;
     public float baseCost2;
@@ -119,11 +119,11 @@ public class ItemManager : MonoBehaviour
     public int canFactoryBuy = 0;
 
     /// <summary>
-    /// Captures the inspector prices before anything overwrites cost. Every later price is baseCost
-    /// * 1.15^count, so a base taken from a loaded or raised cost would compound the increase
-    /// twice.
+    /// Captures the inspector prices before anything overwrites cost: Awake runs before Offline's
+    /// OnApplicationPause(false) loads the saved costs. Every later price is baseCost * 1.15^count,
+    /// so a base taken from a loaded or raised cost would compound the increase twice.
     /// </summary>
-    void Start()
+    void Awake()
     {
         baseCost = cost;
         baseCost2 = cost2;
@@ -186,7 +186,7 @@ public class ItemManager : MonoBehaviour
         PlayerPrefs.SetInt("sFU", schoolFutUnlocked);
         PlayerPrefs.SetInt("fFU", factoryFutUnlocked);
         PlayerPrefs.SetInt("lFU", labolatoryFutUnlocked);
-        PlayerPrefs.SetInt("sU", spaceUnlocked);
+        PlayerPrefs.SetInt("spU", spaceUnlocked);
         Debug.Log("UPDATE");
     }
 
@@ -232,7 +232,7 @@ public class ItemManager : MonoBehaviour
         schoolFutUnlocked = PlayerPrefs.GetInt("sFU");
         factoryFutUnlocked = PlayerPrefs.GetInt("fFU");
         labolatoryFutUnlocked = PlayerPrefs.GetInt("lFU");
-        spaceUnlocked = PlayerPrefs.GetInt("sU");
+        spaceUnlocked = PlayerPrefs.GetInt("spU");
         Debug.Log("LOAD");
     }
 
@@ -556,6 +556,7 @@ public class ItemManager : MonoBehaviour
                 count2 = 0;
                 count3 = 0;
                 count4 = 0;
+                count5 = 0;
                 count6 = 0;
             }
 

@@ -341,4 +341,40 @@ public class GameTests
         Assert.Equal("1.000 P", format.GetCurrencyIntoString(1e15f));
         Assert.Equal("3.000 E", format.GetCurrencyIntoString(3e18f));
     }
+
+    [Fact]
+    public void APresentEraSchoolIsStillThereAfterARestart()
+    {
+        var scene = Play();
+        Buy(scene, 5, 25000000);
+        Buy(scene, 4, 5000000);
+        scene.Frame(0.02f);
+        scene = Play();
+        Assert.Equal(1, scene.Get<ItemManager>().schoolUnlocked);
+        Assert.True(scene.Get<ItemManager>().school.activeSelf);
+    }
+
+    [Fact]
+    public void PricesGrowFromTheInspectorBaseAfterARestart()
+    {
+        var scene = Play();
+        Buy(scene, 1, 5000);
+        scene.Frame(0.02f);
+        scene = Play();
+        Buy(scene, 1, 5750);
+        Assert.Equal(6612, scene.Get<ItemManager>().cost);
+    }
+
+    [Fact]
+    public void TheLabsJumpToTheFutureClearsTheFactories()
+    {
+        var scene = Play();
+        Buy(scene, 5, 25000000);
+        Buy(scene, 5, 28750000);
+        Assert.Equal(1, scene.Get<ItemManager>().count5);
+        Buy(scene, 6, 100000000);
+        scene.Frame(0.02f);
+        Assert.Equal(0, scene.Get<ItemManager>().count5);
+        Assert.Equal(0, scene.Get<GoldPerSecond>().gps);
+    }
 }
