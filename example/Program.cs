@@ -23,7 +23,8 @@ public static class Program
         string line;
         while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
         {
-            var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            var command = line.Trim();
+            var words = command.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0)
             {
                 continue;
@@ -37,18 +38,18 @@ public static class Program
                     Frame(scene);
                 }
             }
-            else if (line.Trim() == "pause")
+            else if (command == "pause")
             {
                 scene.Send("OnApplicationPause", true);
                 PlayerPrefs.Save();
             }
-            else if (line.Trim() == "resume")
+            else if (command == "resume")
             {
                 scene.Send("OnApplicationPause", false);
             }
-            else if (!scene.Press(line.Trim()))
+            else if (!scene.Press(command))
             {
-                Console.WriteLine("unknown command: " + line.Trim());
+                Console.WriteLine("unknown command: " + command);
             }
             Frame(scene);
             Console.WriteLine(scene.Screen());
