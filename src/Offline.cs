@@ -102,6 +102,11 @@ public class Offline : MonoBehaviour
             Debug.Log("Old Date: " + oldDate);
 
             TimeSpan difference = currentDate.Subtract(oldDate);
+            // A clock set back since the pause counts as no time away, so no gold is taken.
+            if (difference < TimeSpan.Zero)
+            {
+                difference = TimeSpan.Zero;
+            }
             Debug.Log("Diff: " + difference);
 
             // These components are for display only. The earnings use the total in whole seconds,

@@ -168,6 +168,14 @@ public class GameTests
             Assert.Equal("0d 1h 1m 1s", click.offlineTime.text);
             Assert.Equal($"$ {earned / 1000f:f3} K", click.earnedGold.text);
         }
+
+        scene.Frame(0.02f);
+        var saved = PlayerPrefs.GetFloat("gold");
+        scene.Send("OnApplicationPause", true);
+        PlayerPrefs.SetString("sysString", DateTime.Now.AddHours(2).ToBinary().ToString());
+        scene.Send("OnApplicationPause", false);
+        Assert.Equal(saved, click.gold);
+        Assert.Equal("0d 0h 0m 0s", click.offlineTime.text);
     }
 
     [Fact]
