@@ -24,7 +24,6 @@ public class Offline : MonoBehaviour
     public Text offlineTime;
     public Text earnedGold;
 
-    private DateTime oldDate;
     private DateTime currentDate;
 
     public int difference2;
@@ -36,10 +35,6 @@ public class Offline : MonoBehaviour
     public int totalS;
     public long earnedMoney;
     public long totalS2;
-
-    private DateTime departure;
-    private DateTime arrival;
-    private TimeSpan travelTime;
 
     void Start() 
     {
