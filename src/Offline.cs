@@ -90,10 +90,9 @@ public class Offline : MonoBehaviour
             item.LoadItem();
             gps.LoadGPS();
 
-            currentDate = System.DateTime.Now;
-            long temp = Convert.ToInt64(PlayerPrefs.GetString("sysString", currentDate.ToBinary().ToString()));
-
-            DateTime oldDate = DateTime.FromBinary(temp);
+            currentDate = DateTime.Now;
+            DateTime oldDate = DateTime.FromBinary(
+                Convert.ToInt64(PlayerPrefs.GetString("sysString", currentDate.ToBinary().ToString())));
             Debug.Log("Old Date: " + oldDate);
 
             TimeSpan difference = currentDate.Subtract(oldDate);
@@ -118,15 +117,15 @@ public class Offline : MonoBehaviour
             Welcome.SetActive(true);
 
             Debug.Log("TotalS: " + totalS2);
-            Debug.Log("WTF IS THIS?: " + (gps.gps * (totalS2)));
+            Debug.Log("WTF IS THIS?: " + (gps.gps * totalS2));
             // For example, 10 gps over 3600 s with a divider of 5 earns 7200.
-            earnedMoney = gps.gps * (totalS2) / offlineDivider;
+            earnedMoney = gps.gps * totalS2 / offlineDivider;
 
             offlineTime.text = d.ToString()+ "d " + h + "h " + m + "m " + s + "s";
             earnedGold.text ="$ " + CurrencyConventer.Instance.GetCurrencyIntoString(earnedMoney, false);
 
             // Same formula as earnedMoney, applied to the balance.
-            click.gold = click.gold + gps.gps * (totalS2) / offlineDivider;
+            click.gold = click.gold + gps.gps * totalS2 / offlineDivider;
         }
     }
 }
