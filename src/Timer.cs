@@ -44,7 +44,7 @@ public class Timer : MonoBehaviour
                 ulong msResult = currTicks / TimeSpan.TicksPerMillisecond;
                 // msToWait is a float, so the subtraction is done in float and goes negative once
                 // the wait has passed. isButtonReady relies on that sign.
-                float secondsLeft = (float)(msToWait - msResult) / 1000;
+                float secondsLeft = (msToWait - msResult) / 1000;
 
                 buttonTextTimer.color = Color.red;
 
@@ -70,7 +70,7 @@ public class Timer : MonoBehaviour
     {
         ulong currTicks = (ulong)DateTime.Now.Ticks - lastButtonClick;
         ulong msResult = currTicks / TimeSpan.TicksPerMillisecond;
-        float secondsLeft = (float)(msToWait - msResult) / 1000;
+        float secondsLeft = (msToWait - msResult) / 1000;
 
         if (secondsLeft < 0)
         {
