@@ -40,11 +40,11 @@ public class Timer : MonoBehaviour
             }
             else
             {
-                ulong currTicks = (ulong)DateTime.Now.Ticks - lastButtonClick;
-                ulong msResult = currTicks / TimeSpan.TicksPerMillisecond;
+                ulong elapsedTicks = (ulong)DateTime.Now.Ticks - lastButtonClick;
+                ulong elapsedMs = elapsedTicks / TimeSpan.TicksPerMillisecond;
                 // msToWait is a float, so the subtraction is done in float and goes negative once
                 // the wait has passed. isButtonReady relies on that sign.
-                float secondsLeft = (msToWait - msResult) / 1000;
+                float secondsLeft = (msToWait - elapsedMs) / 1000;
 
                 buttonTextTimer.color = Color.red;
 
@@ -68,9 +68,9 @@ public class Timer : MonoBehaviour
 
     bool isButtonReady()
     {
-        ulong currTicks = (ulong)DateTime.Now.Ticks - lastButtonClick;
-        ulong msResult = currTicks / TimeSpan.TicksPerMillisecond;
-        float secondsLeft = (msToWait - msResult) / 1000;
+        ulong elapsedTicks = (ulong)DateTime.Now.Ticks - lastButtonClick;
+        ulong elapsedMs = elapsedTicks / TimeSpan.TicksPerMillisecond;
+        float secondsLeft = (msToWait - elapsedMs) / 1000;
 
         if (secondsLeft < 0)
         {
