@@ -45,9 +45,8 @@ public class Ads : MonoBehaviour
     void Reward1()
     {
         // The looked-up component is never used, so the gem count itself does not change here.
-        GameObject gemsCount;
-        gemsCount = GameObject.Find("gemsCount");
-        Ads gemsCountText = gemsCount.GetComponent<Ads>();
+        GameObject gemsCount = GameObject.Find("gemsCount");
+        Ads gemsCountAds = gemsCount.GetComponent<Ads>();
 
         image.SetActive(true);
         Debug.Log("Reward1");
