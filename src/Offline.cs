@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using UnityEngine.Advertisements;
 
 /// <summary>
 /// Saves the time when the app pauses. On resume it reloads saved state and credits gold for the
